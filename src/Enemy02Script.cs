@@ -1,0 +1,100 @@
+using UnityEngine;
+
+public class Enemy02Script : MonoBehaviour
+{
+    //	Enemy script for enemies 02's and 03's
+    //  This script places them out of screen and gets then moving based on a random selection.
+    private GameObject enemy;
+    public GameObject explosion;
+
+    private int chooseSpawn;
+    private bool left = false;
+    private bool right = false;
+
+    private float boundsLeft;
+    private float boundsRight;
+
+    void Start()
+    {
+        //initialize enemy and randomly pick they direction they will randomly spawn
+        enemy = this.gameObject;
+        // Random.Range with int arguments excludes the upper bound, so values are 0..99 and the
+        // 50-split gives each side an even chance.
+        chooseSpawn = Random.Range(0, 100);
+
+        if (chooseSpawn < 50)
+        {
+            left = true;
+        }
+
+        else
+        {
+            right = true;
+        }
+
+        //if the 02 enemy is set to spawn in the left place it and pick a random position on the Y to start
+        if (left)
+        {
+            // Viewport x of -0.75 is three quarters of a screen width left of the visible area, so
+            // the enemy starts off-screen; z of 35 is the distance from the camera.
+            enemy.transform.position = Camera.main.ViewportToWorldPoint(new Vector3(-.75f, 0f, 35f));
+            // Random.Range with float arguments accepts the bounds in either order, so y lands
+            // between -1.55 and 2.3.
+            enemy.transform.position = new Vector3(enemy.transform.position.x, Random.Range(2.3f, -1.55f), enemy.transform.position.z);
+			// This equals -0.5 times the spawn x: a spawn x of -10 gives a bound of 5. It assumes
+			// the camera is centred near x = 0.
+			boundsRight = enemy.transform.position.x + enemy.transform.position.x * -1.5f;
+        }
+
+        //if the 02 enemy is set to spawn in the right place it and pick a random position on the Y to start
+
+        if (right)
+        {
+            enemy.transform.position = Camera.main.ViewportToWorldPoint(new Vector3(1.75f, 0f, 35f));
+            enemy.transform.position = new Vector3(enemy.transform.position.x, Random.Range(2.3f, -1.55f), enemy.transform.position.z);
+			// Mirrors the left case: a spawn x of 10 gives a left bound of -5.
+			boundsLeft = enemy.transform.position.x + enemy.transform.position.x * -1.5f;
+        }
+    }
+
+    void FixedUpdate()
+    {
+        //give the enemy horizontal movement right
+        if (right)
+        {
+			enemy.transform.position = new Vector3 (enemy.transform.position.x - Gameplay.enemySpeed, enemy.transform.position.y, enemy.transform.position.z);
+		}
+
+		//give the enemy horizontal movement left
+		if(left)
+		{
+			enemy.transform.position = new Vector3 (enemy.transform.position.x + Gameplay.enemySpeed, enemy.transform.position.y, enemy.transform.position.z);
+		}
+
+		//bounds for the left that destory the gameobject and generate  an explosion on reaching a certain amount on the X
+		if(left && enemy.transform.position.x > boundsRight)
+		{
+			// Explosion and sound happen before the object is removed; Destroy takes effect at the
+			// end of the frame, so transform.position is still valid here.
+			Instantiate(explosion, transform.position, Quaternion.identity);
+			Destroy(this.gameObject);
+            AudioManager.Instance.PlayGlassBreak();
+        }
+
+		//bounds for the right that destory the gameobject and generate  an explosion on reaching a certain amount on the X
+
+		if(right && enemy.transform.position.x < boundsLeft)
+		{
+			Instantiate(explosion, transform.position, Quaternion.identity);
+			Destroy(this.gameObject);
+            AudioManager.Instance.PlayGlassBreak();
+        }
+
+		//if the player hits an enemy play the explosion and destroy the enemy gameobject
+		if(Gameplay.collided)
+		{
+			Instantiate(explosion, transform.position, Quaternion.identity);
+			Destroy(this.gameObject);
+		}
+    }
+}

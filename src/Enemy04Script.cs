@@ -1,0 +1,92 @@
+using UnityEngine;
+
+public class Enemy04Script : MonoBehaviour
+{
+    //	Enemy script for enemies 04's
+    //	This script places them out of screen and gets then moving based on a random selection.
+    private GameObject enemy;
+    public GameObject explosion;
+
+    private int chooseSpawn;
+    private bool left = false;
+    private bool right = false;
+
+    private float boundsLeft;
+    private float boundsRight;
+
+    void Start()
+    {
+        //initialize enemy and randomly pick they direction they will randomly spawn
+        enemy = this.gameObject;
+        // Values run 0..99, so the split below gives each side an even chance.
+        chooseSpawn = Random.Range(0, 100);
+
+        if (chooseSpawn < 50)
+        {
+            left = true;
+        }
+
+        else
+        {
+            right = true;
+        }
+
+        //if the 04 enemy is set to spawn in the left place it and pick a random position on the Y to start
+        if (left)
+        {
+            // Spawns three quarters of a screen width beyond the left edge at a depth of 35 from
+            // the camera.
+            enemy.transform.position = Camera.main.ViewportToWorldPoint(new Vector3(-.75f, 0f, 35f));
+            enemy.transform.position = new Vector3(enemy.transform.position.x, Random.Range(2.3f, -1.55f), enemy.transform.position.z);
+            // Exit point is -0.5 times the spawn x, mirrored across x = 0: -10 gives 5.
+            boundsRight = enemy.transform.position.x + enemy.transform.position.x * -1.5f;
+        }
+
+        //if the 04 enemy is set to spawn in the right place it and pick a random position on the Y to start
+        if (right)
+        {
+            enemy.transform.position = Camera.main.ViewportToWorldPoint(new Vector3(1.75f, 0f, 35f));
+            enemy.transform.position = new Vector3(enemy.transform.position.x, Random.Range(2.3f, -1.55f), enemy.transform.position.z);
+            // Spawn x of 10 gives an exit point of -5.
+            boundsLeft = enemy.transform.position.x + enemy.transform.position.x * -1.5f;
+        }
+    }
+
+    void FixedUpdate()
+    {
+        //give the enemy horizontal movement right
+        if (right)
+        {
+            enemy.transform.position = new Vector3(enemy.transform.position.x - Gameplay.enemySpeed, enemy.transform.position.y, enemy.transform.position.z);
+        }
+
+        //give the enemy horizontal movement left
+        if (left)
+        {
+            enemy.transform.position = new Vector3(enemy.transform.position.x + Gameplay.enemySpeed, enemy.transform.position.y, enemy.transform.position.z);
+        }
+
+        //bounds for the left that destory the gameobject and generate  an explosion on reaching a certain amount on the X
+        if (left && enemy.transform.position.x > boundsRight)
+        {
+            Instantiate(explosion, transform.position, Quaternion.identity);
+            Destroy(this.gameObject);
+            AudioManager.Instance.PlayGlassBreak();
+        }
+
+        //bounds for the right that destory the gameobject and generate  an explosion on reaching a certain amount on the X
+        if (right && enemy.transform.position.x < boundsLeft)
+        {
+            Instantiate(explosion, transform.position, Quaternion.identity);
+            Destroy(this.gameObject);
+            AudioManager.Instance.PlayGlassBreak();
+        }
+
+        //if the player hits an enemy play the explosion and destroy the enemy gameobject
+        if (Gameplay.collided)
+        {
+            Instantiate(explosion, transform.position, Quaternion.identity);
+            Destroy(this.gameObject);
+        }
+    }
+}
