@@ -188,7 +188,6 @@ public class AudioManager : MonoBehaviour
 						randChoice3 = Random.Range(0, 2);
 						GlassBreakPlayer.clip = glassBreak [randChoice3];
 						GlassBreakPlayer.Play();
-						randChoice0 += 1;
 				}
 		}
 

@@ -19,7 +19,6 @@ namespace GameStart
         public GUIManager gui;
         public Gameplay gameplay;
         public AudioManager audio;
-        public ResolutionManager resolution;
         public bool ended;
         readonly Dictionary<string, GameObject> built = new Dictionary<string, GameObject>();
         static List<(FieldInfo, object)> initialStatics;
@@ -152,7 +151,7 @@ namespace GameStart
                 Frame();
         }
 
-        /// <summary>The active buttons, the active texts and, with the game GUI shown, the round.</summary>
+        /// <summary>The active buttons, the music playing, the active texts and, with the game GUI shown, the round.</summary>
         public string Describe()
         {
             var s = new StringBuilder("buttons:");
@@ -161,6 +160,9 @@ namespace GameStart
                 Sprite sprite = b.GetComponent<SpriteRenderer>().sprite;
                 s.Append(' ').Append(b.name).Append(sprite ? "[" + sprite.name + "]" : "");
             }
+            s.Append("\nmusic:");
+            foreach (AudioSource music in new[] { audio.musicPlayer, audio.GameMusicPlayer }.Where(m => m.isPlaying))
+                s.Append(' ').Append(music.clip.name).Append(music.pitch == 1 ? "" : "(pitch " + music.pitch.ToString("F2", CultureInfo.InvariantCulture) + ")");
             s.Append("\ntexts:");
             foreach (TextMesh t in Object.FindObjectsOfType<TextMesh>())
                 s.Append(' ').Append(t.name).Append("=\"").Append(t.text).Append('"');
@@ -179,6 +181,8 @@ namespace GameStart
                         s.Append(", ").Append(e.name.Replace("(Clone)", "")).Append(' ').Append(e.transform.position);
                     foreach (Power01Script p in Object.FindObjectsOfType<Power01Script>())
                         s.Append(", ").Append(p.tag).Append(' ').Append(p.transform.position);
+                    foreach (DestroyAfterTime e in Object.FindObjectsOfType<DestroyAfterTime>())
+                        s.Append(", burst ").Append(e.transform.position);
                 }
             }
             return s.ToString();
@@ -264,7 +268,7 @@ namespace GameStart
             audio = audioObject.AddComponent<AudioManager>();
             InputManager input = Make("InputManager").AddComponent<InputManager>();
             gameplay = Make("Gameplay").AddComponent<Gameplay>();
-            resolution = Make("ResolutionManager").AddComponent<ResolutionManager>();
+            ResolutionManager resolution = Make("ResolutionManager").AddComponent<ResolutionManager>();
             GameObject wallPainter = Make("WallColors");
 
             GameObject camera = Make("Main Camera", null, 0, 0, -35, "MainCamera");

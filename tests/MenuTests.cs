@@ -255,7 +255,7 @@ namespace GameTests
             Color circle = game.Find("MainMenu/MenuCircle").GetComponent<Renderer>().material.color;
             Vector3 logoStart = logo.transform.localPosition;
             float scale = point.transform.localScale.y;
-            Quaternion turn = point.transform.localRotation;
+            Quaternion turn = point.transform.rotation;
 
             game.Wait(8);
 
@@ -266,7 +266,7 @@ namespace GameTests
             Assert.NotEqual(circle.a, game.Find("MainMenu/MenuCircle").GetComponent<Renderer>().material.color.a);
             Assert.InRange(game.Find("MainMenu/MenuCircle").GetComponent<Renderer>().material.color.a, .45f, 1f);
             Assert.NotEqual(scale, point.transform.localScale.y);
-            Assert.NotEqual(turn.z, point.transform.localRotation.z);
+            Assert.NotEqual(turn.z, point.transform.rotation.z);
             Assert.Equal(1f, game.Find("MainMenu/Subtitle").GetComponent<Renderer>().material.color.a, 1);
             Assert.Equal("Foreground", logo.GetComponent<Renderer>().sortingLayerName);
 

@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public class Camera : Component
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
 
         /// <summary>The camera tagged MainCamera.</summary>

@@ -115,7 +115,7 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public Material sharedMaterial = new Material();
+        internal Material sharedMaterial = new Material();
         [NonSerialized] bool ownMaterial;
         public string sortingLayerName = "Default";
         public int sortingOrder;
