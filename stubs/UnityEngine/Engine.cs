@@ -11,7 +11,7 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly List<Object> toDestroy = new List<Object>();
+        internal static readonly List<GameObject> toDestroy = new List<GameObject>();
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static double fixedClock;
@@ -54,9 +54,8 @@ namespace UnityEngine
             Time.deltaTime = 1f / 60;
             Send("Update");
 
-            foreach (Object o in toDestroy.ToList())
+            foreach (GameObject gameObject in toDestroy)
             {
-                var gameObject = o as GameObject ?? ((Component)o).gameObject;
                 foreach (GameObject g in Hierarchy(gameObject).ToList())
                 {
                     g.destroyed = true;
@@ -151,7 +150,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (Root(a.transform) == Root(b.transform) || !a.Overlaps(b))
+                    if (a.gameObject == b.gameObject || !a.Overlaps(b))
                         continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b)))
@@ -164,13 +163,6 @@ namespace UnityEngine
             }
             touching.Clear();
             touching.UnionWith(now);
-        }
-
-        static Transform Root(Transform t)
-        {
-            while (t.parent != null)
-                t = t.parent;
-            return t;
         }
     }
 }

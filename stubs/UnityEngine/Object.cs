@@ -76,7 +76,7 @@ namespace UnityEngine
         }
 
         /// <summary>Destroys the object, its components and children at the end of the frame.</summary>
-        public static void Destroy(Object obj)
+        public static void Destroy(GameObject obj)
         {
             if (obj)
                 Engine.toDestroy.Add(obj);
@@ -153,11 +153,7 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObject.transform; } }
 
-        public string tag
-        {
-            get { return gameObject.tag; }
-            set { gameObject.tag = value; }
-        }
+        public string tag { get { return gameObject.tag; } }
 
         public override string name
         {
