@@ -168,7 +168,8 @@ namespace GameStart
                 s.Append(' ').Append(t.name).Append("=\"").Append(t.text).Append('"');
             if (gui.gameGUI.activeSelf)
             {
-                s.Append("\nround: score ").Append(Gameplay.playerScore);
+                s.Append("\nround: score ").Append(Gameplay.playerScore).Append(string.Format(CultureInfo.InvariantCulture,
+                    ", walls x {0:F2} {1:F2} y {2:F2}", gui.leftWall.transform.position.x, gui.rightWall.transform.position.x, gameplay.bottomWall.transform.position.y));
                 GameObject player = GameObject.FindGameObjectWithTag("PlayerChar");
                 if (!Gameplay.gameOn || player == null)
                     s.Append(", over; best ").Append(SaveManager.bestScore);
@@ -283,7 +284,7 @@ namespace GameStart
             timer.AddComponent<FadeAfterTime>();
 
             GameObject playerPrefab = Engine.Prefab(Art("PlayerPathCircle", null, 0, 0, "PlayerPathCircle"));
-            GameObject playerChar = Art("Player", playerPrefab, 0, 1.625f, "PlayerChar");
+            GameObject playerChar = Art("Player", playerPrefab, 0, .54f, "PlayerChar");
             PlayerScript playerScript = Sphere<PlayerScript>(playerChar, .15f);
             playerScript.explosion = explosion;
             playerScript.atomic = Art("Atomic", playerChar);

@@ -28,15 +28,28 @@ namespace GameTests
             return game;
         }
 
-        /// <summary>Taps with the player at the right of its pivot, which sends the pivot past the right wall.</summary>
+        /// <summary>Taps with the player at the right of its pivot until a flip takes the path across the right wall.</summary>
         static void CrashIntoTheWall(Game game)
         {
-            for (int i = 0; i < 300 && Player().transform.position.x - Pivot().x < 1.5f; i++)
-                game.Frame();
-            game.Tap();
-            for (int i = 0; i < 300 && Gameplay.gameOn; i++)
-                game.Frame();
+            for (int i = 0; i < 10 && Gameplay.gameOn; i++)
+            {
+                TurnTo(game, new Vector3(1, 0, 0));
+                if (Gameplay.gameOn)
+                    game.Tap();
+            }
             Assert.False(Gameplay.gameOn);
+        }
+
+        /// <summary>Runs frames until the player is on that side of its pivot, or the round is over.</summary>
+        static void TurnTo(Game game, Vector3 side)
+        {
+            for (int i = 0; i < 300 && Gameplay.gameOn; i++)
+            {
+                Vector3 d = Player() ? Player().transform.position - Pivot() : new Vector3(0, 0, 0);
+                if ((d.x * side.x + d.y * side.y) / Math.Sqrt(d.x * d.x + d.y * d.y) > .9997)
+                    return;
+                game.Frame();
+            }
         }
 
         /// <summary>Moves the pivot far above the screen, out of reach of enemies, walls and power-ups.</summary>
@@ -105,6 +118,17 @@ namespace GameTests
             Assert.Equal(2 * player.y - pivot.y, Pivot().y, 3);
             Assert.Contains("[sound] whoosh", Printed());
             Assert.True(Player().GetComponent<PlayerScript>().turnParticleEmitter.activeSelf);
+
+            // A tap on any side of the first circle keeps the new path inside the walls.
+            foreach (Vector3 side in new[] { new Vector3(1, 0, 0), new Vector3(0, -1, 0), new Vector3(-1, 0, 0), new Vector3(0, 1, 0) })
+            {
+                File.Delete(prefs);
+                game = InRound();
+                TurnTo(game, side);
+                game.Tap();
+                game.Wait(2);
+                Assert.True(Gameplay.gameOn, "tap at " + side);
+            }
         }
 
         /// <summary>Degrees the player turns around its pivot in one frame.</summary>
@@ -120,9 +144,11 @@ namespace GameTests
         public void ReachingThePointScoresAndPlacesANewOne()
         {
             Game game = InRound();
+            TurnTo(game, new Vector3(0, -1, 0));
+            game.Tap();
             Printed();
 
-            for (int i = 0; i < 200 && Gameplay.playerScore == 0; i++)
+            for (int i = 0; i < 150 && Gameplay.playerScore == 0; i++)
                 game.Frame();
 
             Assert.Equal(1, Gameplay.playerScore);
@@ -140,6 +166,8 @@ namespace GameTests
         {
             Game game = InRound();
             Gameplay.playerScore = 4;
+            TurnTo(game, new Vector3(0, -1, 0));
+            game.Tap();
             for (int i = 0; i < 200 && Gameplay.playerScore == 4; i++)
                 game.Frame();
             Assert.DoesNotContain("YOUR_ACHIEVEMENT", Printed());
