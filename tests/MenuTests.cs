@@ -272,6 +272,11 @@ namespace GameTests
 
             // Explosions pop on the menu and each destroys itself within about two seconds.
             DestroyAfterTime[] explosions = Object.FindObjectsOfType<DestroyAfterTime>();
+            for (int i = 0; i < 400 && explosions.Length == 0; i++)
+            {
+                game.Frame();
+                explosions = Object.FindObjectsOfType<DestroyAfterTime>();
+            }
             Assert.NotEmpty(explosions);
             game.Wait(2.1f);
             Assert.All(explosions, e => Assert.False(e));

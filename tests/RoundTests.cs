@@ -267,6 +267,7 @@ namespace GameTests
         public void EachPowerUpDoesItsEffect()
         {
             Game game = InRound();
+            ParkThePlayer();
             AudioSource music = game.audio.GameMusicPlayer;
             Printed();
 
