@@ -106,29 +106,24 @@ public class AudioManager : MonoBehaviour
 				if (whoosh [randChoice01] && audioEnabled) {
 						randChoice01 = Random.Range(0, 2);
 						// The five sources are used in turn so overlapping whooshes don't cut each
-						// other off. Because the checks run one after another, a single call can
-						// advance through more than one source.
+						// other off.
 						if (randChoice0 == 0) {
 								WhooshPlayer.clip = whoosh [randChoice01];
 								WhooshPlayer.Play();
 								randChoice0 += 1;
-						}
-						if (randChoice0 == 1) {
+						} else if (randChoice0 == 1) {
 								WhooshPlayer2.clip = whoosh [randChoice01];
 								WhooshPlayer2.Play();
 								randChoice0 += 1;
-						}
-						if (randChoice0 == 2) {
+						} else if (randChoice0 == 2) {
 								WhooshPlayer3.clip = whoosh [randChoice01];
 								WhooshPlayer3.Play();
 								randChoice0 += 1;
-						}
-						if (randChoice0 == 3) {
+						} else if (randChoice0 == 3) {
 								WhooshPlayer4.clip = whoosh [randChoice01];
 								WhooshPlayer4.Play();
 								randChoice0 += 1;
-						}
-						if (randChoice0 == 4) {
+						} else if (randChoice0 == 4) {
 								WhooshPlayer5.clip = whoosh [randChoice01];
 								WhooshPlayer5.Play();
 								randChoice0 = 0;

@@ -116,7 +116,7 @@ namespace GameTests
 
             Assert.Equal(2 * player.x - pivot.x, Pivot().x, 3);
             Assert.Equal(2 * player.y - pivot.y, Pivot().y, 3);
-            Assert.Contains("[sound] whoosh", Printed());
+            Assert.Equal(1, Count(Printed(), "[sound] whoosh"));
             Assert.True(Player().GetComponent<PlayerScript>().turnParticleEmitter.activeSelf);
 
             // A tap on any side of the first circle keeps the new path inside the walls.
