@@ -119,6 +119,17 @@ namespace GameTests
             Assert.Equal(1, Count(Printed(), "[sound] whoosh"));
             Assert.True(Player().GetComponent<PlayerScript>().turnParticleEmitter.activeSelf);
 
+            // Ten quick taps keep the player on its circle, still moving.
+            ParkThePlayer();
+            for (int i = 0; i < 10; i++)
+            {
+                game.Tap();
+                game.Wait(.1f);
+            }
+            Vector3 around = Player().transform.position - Pivot();
+            Assert.InRange(Math.Sqrt(around.x * around.x + around.y * around.y), .52, .56);
+            Assert.InRange(Step(game), 2, 3);
+
             // A tap on any side of the first circle keeps the new path inside the walls.
             foreach (Vector3 side in new[] { new Vector3(1, 0, 0), new Vector3(0, -1, 0), new Vector3(-1, 0, 0), new Vector3(0, 1, 0) })
             {

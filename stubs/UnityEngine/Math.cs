@@ -97,7 +97,8 @@ namespace UnityEngine
 
         internal static Quaternion Inverse(Quaternion q)
         {
-            return new Quaternion(-q.x, -q.y, -q.z, q.w);
+            float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
+            return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b)
