@@ -32,10 +32,10 @@ public class Enemy05Special : MonoBehaviour
             enemy.GetComponent<Renderer>().material.color = enemyColor;
         }
 
-        else
+        else if (visible)
         {
-            // The same timer is shared with the reappear branch below, so both branches can add to
-            // it in one frame.
+            // The same timer is shared with the reappear branch below; each branch adds to it only
+            // in its own phase.
             timer += Time.deltaTime;
             if (timer >= time)
             {
@@ -51,7 +51,7 @@ public class Enemy05Special : MonoBehaviour
             enemy.GetComponent<Renderer>().material.color = enemyColor;
         }
 
-        else
+        else if (!visible)
         {
 
             timer += Time.deltaTime;

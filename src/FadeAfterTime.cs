@@ -59,7 +59,7 @@ public class FadeAfterTime : MonoBehaviour
 
 		if(done == true)
 		{
-			
+			Destroy(border.GetComponent<Renderer>().material);
 			Destroy(border);
 			
 		}

@@ -103,6 +103,7 @@ public class Gameplay : MonoBehaviour
 
 		void requestNewAd()
 		{
+				interstitial.Destroy();
 				interstitial = new InterstitialAd("YOUR_AD_UNIT_ID");
 				AdRequest request = new AdRequest.Builder()
 						.AddTestDevice("TEST_DEVICE_ID_1")
@@ -494,6 +495,7 @@ public class Gameplay : MonoBehaviour
 				doubleCheck = false;
 				playerScore = 0;
 				Gameplay.goButtonActivated = false;
+				Gameplay.fromMain2 = false;
 				Gameplay.collided = false;
 				if (SaveManager.musicEnabled == 1) {
 						GameMusicPlayer.gameObject.GetComponent<AudioSource>().Play();

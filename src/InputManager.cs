@@ -72,9 +72,7 @@ public class InputManager : MonoBehaviour
     {
         foreach (Touch fingie in Input.touches)
         {
-            // Every touch uses the first touch's position, so extra fingers act at finger 0's
-            // spot.
-            inputPos = Camera.main.ScreenToWorldPoint(Input.touches[0].position);
+            inputPos = Camera.main.ScreenToWorldPoint(fingie.position);
             inputPos.z = 0f;
 
             if (fingie.phase == TouchPhase.Began && fingie.phase != TouchPhase.Canceled)

@@ -85,6 +85,7 @@ public class WallColors : MonoBehaviour
 			// setColor is a one-shot request. The walls get the colour picked earlier, while
 			// currentColorNumber now names the newly picked one.
 			setColor = false;
+			changeTimer = 0;
 		}
 
 

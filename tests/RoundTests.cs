@@ -202,7 +202,7 @@ namespace GameTests
             var starts = new Dictionary<GameObject, float>();
             var last = new Dictionary<GameObject, float>();
             var frost = new HashSet<float>();
-            var fading = new HashSet<float>();
+            var fading = new Dictionary<GameObject, List<float>>();
 
             // Until all six kinds were seen, then 3 s more to watch the last ones move.
             for (int i = 0, after = 0; i < 60 * 120 && after < 180; i++, after += kinds.Count == 6 ? 1 : 0)
@@ -216,7 +216,11 @@ namespace GameTests
                         starts[enemy] = enemy.transform.position.x;
                     last[enemy] = enemy.transform.position.x;
                     if (enemy.name == "Enemy05(Clone)")
-                        fading.Add(enemy.GetComponent<Renderer>().material.color.a);
+                    {
+                        if (!fading.ContainsKey(enemy))
+                            fading[enemy] = new List<float>();
+                        fading[enemy].Add(enemy.GetComponent<Renderer>().material.color.a);
+                    }
                 }
                 foreach (Enemy04Special area in Object.FindObjectsOfType<Enemy04Special>())
                     frost.Add(area.GetComponent<SphereCollider>().radius);
@@ -230,7 +234,9 @@ namespace GameTests
             foreach (GameObject gone in starts.Keys.Where(e => !e && e.name == "Enemy01(Clone)"))
                 Assert.InRange(last[gone] * Math.Sign(starts[gone]), -2.82f, -2.78f);
             Assert.True(frost.Count > 10);
-            Assert.True(fading.Max() - fading.Min() > .5f);
+            // Enemy 5 fades out, stays faint for 0.5 s, then comes back.
+            Assert.Contains(fading.Values, a => a.SkipWhile(x => x >= .15f).TakeWhile(x => x < .15f).Count() is >= 29 and <= 32
+                && a.SkipWhile(x => x >= .15f).Any(x => x > .9f));
         }
 
         [Fact]

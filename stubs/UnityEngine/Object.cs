@@ -82,6 +82,12 @@ namespace UnityEngine
                 Engine.toDestroy.Add(obj);
         }
 
+        /// <summary>Releases any other object, such as a renderer's own material, at once.</summary>
+        public static void Destroy(Object obj)
+        {
+            obj.destroyed = true;
+        }
+
         public static T[] FindObjectsOfType<T>() where T : Component
         {
             return Engine.Live().SelectMany(g => g.components.OfType<T>()).ToArray();

@@ -108,7 +108,7 @@ namespace UnityEngine
     {
     }
 
-    public class Material
+    public class Material : Object
     {
         public Color color = new Color(1, 1, 1);
     }
