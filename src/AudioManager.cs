@@ -107,26 +107,26 @@ public class AudioManager : MonoBehaviour
 						randChoice01 = Random.Range(0, 2);
 						// The five sources are used in turn so overlapping whooshes don't cut each
 						// other off.
-						if (randChoice0 == 0) {
+						if (whooshPlayerIndex == 0) {
 								WhooshPlayer.clip = whoosh [randChoice01];
 								WhooshPlayer.Play();
-								randChoice0 += 1;
-						} else if (randChoice0 == 1) {
+								whooshPlayerIndex += 1;
+						} else if (whooshPlayerIndex == 1) {
 								WhooshPlayer2.clip = whoosh [randChoice01];
 								WhooshPlayer2.Play();
-								randChoice0 += 1;
-						} else if (randChoice0 == 2) {
+								whooshPlayerIndex += 1;
+						} else if (whooshPlayerIndex == 2) {
 								WhooshPlayer3.clip = whoosh [randChoice01];
 								WhooshPlayer3.Play();
-								randChoice0 += 1;
-						} else if (randChoice0 == 3) {
+								whooshPlayerIndex += 1;
+						} else if (whooshPlayerIndex == 3) {
 								WhooshPlayer4.clip = whoosh [randChoice01];
 								WhooshPlayer4.Play();
-								randChoice0 += 1;
-						} else if (randChoice0 == 4) {
+								whooshPlayerIndex += 1;
+						} else if (whooshPlayerIndex == 4) {
 								WhooshPlayer5.clip = whoosh [randChoice01];
 								WhooshPlayer5.Play();
-								randChoice0 = 0;
+								whooshPlayerIndex = 0;
 						}
 				}
 		}
@@ -242,7 +242,7 @@ public class AudioManager : MonoBehaviour
 		private float timer2;
 		public bool audioEnabled;
 		public bool musicEnabled;
-		private int randChoice0;
+		private int whooshPlayerIndex;
 		private int randChoice01;
 		private int randChoice;
 		private int randChoice2;
