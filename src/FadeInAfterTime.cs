@@ -6,7 +6,7 @@ public class FadeInAfterTime : MonoBehaviour
 	
 	Color color;
 	
-	bool goDown = false;
+	bool goUp = false;
 	
 	float timer = 0;
 	
@@ -42,10 +42,10 @@ public class FadeInAfterTime : MonoBehaviour
 			//Start Fading In
 			if(timer >= howLong)
 			{
-				goDown = true;
+				goUp = true;
 			}
 			
-			if(goDown == true)
+			if(goUp == true)
 			{
 				// Unlike the fade-out, this keeps going while time is stopped.
 				color.a = color.a + (Time.deltaTime / speed);
