@@ -13,7 +13,7 @@ public class InputManager : MonoBehaviour
     RaycastHit2D hit;
     public bool useTouch = false;
     Vector3 inputPos;
-    Vector3 tempPos;
+    Vector3 tempScale;
     Transform button;
 
     void Update()
@@ -120,11 +120,11 @@ public class InputManager : MonoBehaviour
         // Only one button is held at a time; a second press before release grows the new one and
         // leaves the first enlarged.
         button = b.transform;
-        tempPos = button.localScale;
+        tempScale = button.localScale;
 
-        tempPos.x += .015f;
-        tempPos.y += .015f;
-        button.localScale = tempPos;
+        tempScale.x += .015f;
+        tempScale.y += .015f;
+        button.localScale = tempScale;
     }
 
     /// <summary>
@@ -132,11 +132,11 @@ public class InputManager : MonoBehaviour
     /// </summary>
     void ButtonReleased()
     {
-        tempPos = button.localScale;
+        tempScale = button.localScale;
 
-        tempPos.x -= .015f;
-        tempPos.y -= .015f;
-        button.localScale = tempPos;
+        tempScale.x -= .015f;
+        tempScale.y -= .015f;
+        button.localScale = tempScale;
 
         guiManager.ButtonPressed(button.gameObject.name);
         button = null;
