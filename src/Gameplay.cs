@@ -76,7 +76,7 @@ public class Gameplay : MonoBehaviour
 		public GameObject playerPoint;
 		public static bool slowBackMusic;
 
-		void Shrink()
+		void StartButtonTimer()
 		{
 				timedButtons1 = true;
 		}
@@ -394,7 +394,7 @@ public class Gameplay : MonoBehaviour
 		/// </summary>
 		public void RoundEnd()
 		{
-				Shrink();
+				StartButtonTimer();
 				gameOn = false;
 				SlowMusic();
 				if (SaveManager.musicEnabled == 1) {
